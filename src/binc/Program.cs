@@ -28,7 +28,7 @@ namespace BinReader
             string[] split = content.Split(',');
             if (split.Length == 1) // 3.1 hex->text
             {
-                string[] lines = content.Split('\r', '\n');
+                string[] lines = content.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                 string newText = "";
                 foreach (string line in lines)
                 {
