@@ -43,7 +43,7 @@ namespace BinReader
             }
             else // 3.2 bytes->text
             {
-                byte[] hexs = new byte[split.Length];
+                byte[] bytes = new byte[split.Length];
                 int count = 0;
                 foreach (string item in split)
                 {
@@ -51,10 +51,10 @@ namespace BinReader
                     if (!int.TryParse(item, out temp))
                         continue;
                     byte b = (byte)temp;
-                    hexs[count++] = b;
+                    bytes[count++] = b;
                 }
 
-                string text = Encoding.UTF8.GetString(hexs, 0, count);
+                string text = Encoding.UTF8.GetString(bytes, 0, count);
                 File.WriteAllText(filename + "_new.txt", text);
             }
         }
