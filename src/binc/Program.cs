@@ -50,8 +50,7 @@ namespace BinReader
                     int temp = 0;
                     if (!int.TryParse(item, out temp))
                         continue;
-                    byte b = (byte)temp;
-                    bytes[count++] = b;
+                    bytes[count++] = (byte)temp;
                 }
 
                 string text = Encoding.UTF8.GetString(bytes, 0, count);
